@@ -50,23 +50,15 @@ public class JobTests
         Assert.False(scene.Player.PlayerTurn);
     }
 
-    [Fact]
-    public void PlayerBuffRaisesFireByBuffAndGivesEnemyTheTurn()
+    [Theory]
+    [InlineData("Buff", 40, 100)]
+    [InlineData("Heal", 30, 120)]
+    public void PlayerBuffRaisesFireOrHealRaisesHealthAndGivesEnemyTheTurn(string button, int fire, int health)
     {
         var scene = Play("Fight");
-        scene.Click("Buff", 1);
+        scene.Click(button, 1);
 
-        Assert.Equal(40, scene.Player.Fire);
-        Assert.True(scene.Enemy.EnemyTurn);
-    }
-
-    [Fact]
-    public void PlayerHealRaisesHealthByHealAndGivesEnemyTheTurn()
-    {
-        var scene = Play("Fight");
-        scene.Click("Heal", 1);
-
-        Assert.Equal(120, scene.Player.Health);
+        Assert.Equal((fire, health), (scene.Player.Fire, scene.Player.Health));
         Assert.True(scene.Enemy.EnemyTurn);
     }
 
