@@ -92,7 +92,7 @@ public class JobTests
 
     [Theory]
     [InlineData(40, 30, 40, 30, true)]
-    [InlineData(70, 30, 90, 30, false)]
+    [InlineData(90, 30, 110, 30, false)]
     [InlineData(70, 10, 70, 30, false)]
     [InlineData(100, 10, 100, 30, false)]
     public void EnemyFiresBelowHalfHealsOrBuffsBetweenAndBuffsAtFull(int health, int fire, int healthAfter, int fireAfter, bool fires)

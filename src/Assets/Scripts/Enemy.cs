@@ -121,7 +121,7 @@ public class Enemy : MonoBehaviour
                     }
                     timeBtwSpawn = 1f;
                 }
-                if (Health >= InitialHealth || Health == InitialHealth / 2)
+                else if (Health >= InitialHealth || Health == InitialHealth / 2)
                 {
                     BuffFunc();
                     timeBtwSpawn = 1f;
