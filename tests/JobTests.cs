@@ -115,6 +115,7 @@ public class JobTests
     {
         var scene = Play("Fight", "Fire", "Fire", "Fire", "Fire");
         Assert.Contains("[WinContinue]", scene.Screen());
+        Assert.Equal(40, scene.Player.Health); // the killed enemy does not fire back
 
         Assert.Contains("an ad is shown", Printed(() => Play(scene, "WinContinue")));
         var screen = scene.Screen();

@@ -43,7 +43,10 @@ public class Enemy : MonoBehaviour
     public void FireFunc()
     {
 
-        Instantiate(FireEffect, transform.position, Quaternion.identity);
+        if (Health > 0)
+        {
+            Instantiate(FireEffect, transform.position, Quaternion.identity);
+        }
 
         EnemyTurn = false;
         GameObject.Find("PlayerScript").GetComponent<Player>().PlayerTurn = true;
