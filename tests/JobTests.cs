@@ -110,10 +110,14 @@ public class JobTests
         Assert.False(scene.Enemy.EnemyTurn);
     }
 
-    [Fact]
-    public void WinContinueResetsBothSidesAddsAPointAndShowsTheNextPredatorWithAnAd()
+    [Theory]
+    [InlineData(0, "Predator2", 20)]
+    [InlineData(3, "Predator4", 10)]
+    public void WinContinueResetsBothSidesAddsAPointAndShowsTheNextPredatorNeverPastTheLastWithAnAd(int predator, string next, int enemyFire)
     {
-        var scene = Play("Fight", "Fire", "Fire", "Fire", "Fire");
+        var scene = new GameScene();
+        scene.Predators.Predator = predator;
+        Play(scene, "Fight", "Fire", "Fire", "Fire", "Fire");
         Assert.Contains("[WinContinue]", scene.Screen());
         Assert.Equal(40, scene.Player.Health); // the killed enemy does not fire back
 
@@ -122,9 +126,9 @@ public class JobTests
         Assert.DoesNotContain("[WinContinue]", screen);
         Assert.Contains("[Fight]", screen);
         Assert.Contains("ScreenPoints:  1", screen);
-        Assert.Contains("Starting Predator: sprite Predator2", screen);
+        Assert.Contains("Starting Predator: sprite " + next, screen);
         Assert.Equal((100, 30), (scene.Player.Health, scene.Player.Fire));
-        Assert.Equal((100, 20), (scene.Enemy.Health, scene.Enemy.Fire));
+        Assert.Equal((100, enemyFire), (scene.Enemy.Health, scene.Enemy.Fire));
     }
 
     [Theory]

@@ -76,7 +76,10 @@ public class Player : MonoBehaviour
 
         ButtonFolder.SetActive(false);
 
-        GameObject.Find("Starting Predator").GetComponent<EnemyPredatorMaker>().Predator++;
+        if (GameObject.Find("Starting Predator").GetComponent<EnemyPredatorMaker>().Predator < GameObject.Find("Starting Predator").GetComponent<EnemyPredatorMaker>().images.Count - 1)
+        {
+            GameObject.Find("Starting Predator").GetComponent<EnemyPredatorMaker>().Predator++;
+        }
         GameObject.Find("Starting Predator").GetComponent<EnemyPredatorMaker>().Activate = true;
 
         FightButtons.SetActive(false);
