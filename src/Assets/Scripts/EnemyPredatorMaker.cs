@@ -19,10 +19,9 @@ public class EnemyPredatorMaker : MonoBehaviour
     }
     public void showPreciseImage()
     {
-        int randomIndex = Predator;
-        spriteRenderer.sprite = images[randomIndex];
+        spriteRenderer.sprite = images[Predator];
 
-        XFactor = integers[randomIndex];
+        XFactor = integers[Predator];
 
         if (XFactor == "Health")
         {
