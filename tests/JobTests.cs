@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, through the example's scene and clicks as the program joins them.
+// One short test for each of the game's jobs, played through the example's scene and clicks as the program joins them.
 // The scene is static engine state, so the tests run one at a time.
 using System;
 using System.IO;
